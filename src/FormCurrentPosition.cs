@@ -11,7 +11,7 @@ namespace PocketPlanner
 	/// </summary>
 	public class FormCurrentPosition : System.Windows.Forms.Form
 	{
-		private const string ChartPath = @"Program Files\PocketPlanner\Charts\";
+		private const string ChartPath = @"Program Files/PocketPlanner/Charts/";
 		public string waypointFile;
 		public double clickedlat;
 		public double clickedlon;
@@ -310,7 +310,7 @@ namespace PocketPlanner
 
         /// <summary>
         /// Unlike buttonCreateFile_Click_1, this handler neither trims the name nor adds the .way
-        /// extension, so the file it creates is not picked up by the *.WAY search in
+        /// extension, so the file it creates is not picked up by the *.way search in
         /// CurrentPosition_Load.
         /// </summary>
         private void buttonCreateFile_Click(object sender, EventArgs e)
@@ -391,7 +391,7 @@ namespace PocketPlanner
 		private void CurrentPosition_Load(object sender, EventArgs e)
 		{
 			DirectoryInfo dInfo = new DirectoryInfo(ChartPath);
-			FileInfo[] fInfo = dInfo.GetFiles("*.WAY");
+			FileInfo[] fInfo = dInfo.GetFiles("*.way");
 			foreach(FileInfo fiterator in fInfo)
 				{
 					comboBox1.Items.Add(fiterator.Name.ToString());
@@ -411,8 +411,8 @@ namespace PocketPlanner
 		}
 
 		/// <summary>
-		/// Appends the typed position to the current file, saves it, and closes the dialog with OK.
-		/// The list box is not refilled, so it does not yet show the new entry.
+		/// Appends the typed position to the current file, saves it, refills the list box from the
+		/// file and closes the dialog with OK.
 		/// </summary>
 		private void mnuOK_Click(object sender, EventArgs e)
         {
@@ -421,6 +421,7 @@ namespace PocketPlanner
             way[wayCount - 1].Latitude = neptune.convert_lat_deg2dec(textLat.Text);
             way[wayCount - 1].Longitude = neptune.convert_long_deg2dec(textLong.Text);
             SaveWayFile();
+            FillListBox();
             listBox1.SelectedIndex = 0;
             MessageBox.Show("Entry added");
             this.DialogResult = DialogResult.OK;

@@ -11,7 +11,7 @@ namespace PocketPlanner
 	#region
 	/// <summary>
 	/// Dialog that lists unlocked, installed chart regions with their .cht files and returns the
-	/// picked chart as "region\name" without the extension in ChartName. The caller reads ChartName
+	/// picked chart as "region/name" without the extension in ChartName. The caller reads ChartName
 	/// only after DialogResult.OK.
 	/// </summary>
 	public class FormSelectChart : System.Windows.Forms.Form
@@ -63,6 +63,7 @@ namespace PocketPlanner
 			// 
 			this.treeChartSelect.Location = new System.Drawing.Point(8, 3);
 			this.treeChartSelect.Name = "treeChartSelect";
+			this.treeChartSelect.PathSeparator = "/";
 			this.treeChartSelect.Size = new System.Drawing.Size(240, 278);
 			this.treeChartSelect.TabIndex = 33;
 			this.treeChartSelect.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeChartSelect_AfterSelect);
@@ -122,8 +123,8 @@ namespace PocketPlanner
         private void FormSelectChart_Load(object sender, System.EventArgs e)
         {
             System.IO.DirectoryInfo dirChtPath;
-            // The path has no leading backslash, so it is relative rather than rooted.
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\Brittany");
+            // The path has no leading slash, so it is relative rather than rooted.
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/Brittany");
             if (dirChtPath.Exists == true && ulcharts.Brittany==true)
             {
                 TreeNode treNode1 = treeChartSelect.Nodes.Add("Brittany");
@@ -135,7 +136,7 @@ namespace PocketPlanner
                     treNode1.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\Demonstration"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/Demonstration"); ;
             if (dirChtPath.Exists == true && ulcharts.Demonstration==true)
             {
                 TreeNode treNode2 = treeChartSelect.Nodes.Add("Demonstration");
@@ -145,7 +146,7 @@ namespace PocketPlanner
                     treNode2.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\DoverToThames");
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/DoverToThames");
             if (dirChtPath.Exists == true && ulcharts.DoverToThames==true)
             {
                 TreeNode treNode3 = treeChartSelect.Nodes.Add("DoverToThames");
@@ -155,7 +156,7 @@ namespace PocketPlanner
                     treNode3.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\EastCoast");
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/EastCoast");
             if (dirChtPath.Exists == true && ulcharts.EastCoast==true)
             {
                 TreeNode treNode4 = treeChartSelect.Nodes.Add("EastCoast");
@@ -165,7 +166,7 @@ namespace PocketPlanner
                     treNode4.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\FranceAndNetherlands"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/FranceAndNetherlands"); ;
             if (dirChtPath.Exists == true && ulcharts.FranceAndNetherlands==true)
             {
                 TreeNode treNode5 = treeChartSelect.Nodes.Add("FranceAndNetherlands");
@@ -175,7 +176,7 @@ namespace PocketPlanner
                     treNode5.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\FranceToMed");
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/FranceToMed");
             if (dirChtPath.Exists == true && ulcharts.FranceToMed==true)
             {
                 TreeNode treNode6 = treeChartSelect.Nodes.Add("FranceToMed");
@@ -185,7 +186,7 @@ namespace PocketPlanner
                     treNode6.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\Ireland");
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/Ireland");
             if (dirChtPath.Exists == true && ulcharts.Ireland==true)
             {
                 TreeNode treNode7 = treeChartSelect.Nodes.Add("Ireland");
@@ -195,7 +196,7 @@ namespace PocketPlanner
                     treNode7.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\MullToPentlandFirth");
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/MullToPentlandFirth");
             if (dirChtPath.Exists == true && ulcharts.MullToPentlandFirth==true)
             {
                 TreeNode treNode8 = treeChartSelect.Nodes.Add("MullToPentlandFirth");
@@ -205,7 +206,7 @@ namespace PocketPlanner
                     treNode8.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\NorthDevonAndBristol"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/NorthDevonAndBristol"); ;
             if (dirChtPath.Exists == true && ulcharts.NorthDevonAndBristol==true)
             {
                 TreeNode treNode9 = treeChartSelect.Nodes.Add("NorthDevonAndBristol");
@@ -215,7 +216,7 @@ namespace PocketPlanner
                     treNode9.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\NWEnglandAndIrishSea");
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/NWEnglandAndIrishSea");
             if (dirChtPath.Exists == true && ulcharts.NWEnglandAndIrishSea==true)
             {
                 TreeNode treNode10 = treeChartSelect.Nodes.Add("NWEnglandAndIrishSea");
@@ -225,7 +226,7 @@ namespace PocketPlanner
                     treNode10.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\PentlandFirthToMontrose"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/PentlandFirthToMontrose"); ;
             if (dirChtPath.Exists == true && ulcharts.PentlandFirthToMontrose==true)
             {
                 TreeNode treNode11 = treeChartSelect.Nodes.Add("PentlandFirthToMontrose");
@@ -235,7 +236,7 @@ namespace PocketPlanner
                     treNode11.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\SmallChartsSolent"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/SmallChartsSolent"); ;
             if (dirChtPath.Exists == true && ulcharts.SmallChartsSolent==true)
             {
                 TreeNode treNode12 = treeChartSelect.Nodes.Add("SmallChartsSolent");
@@ -245,7 +246,7 @@ namespace PocketPlanner
                     treNode12.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\SouthCoastEast");
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/SouthCoastEast");
             if (dirChtPath.Exists == true && ulcharts.SouthCoastEast==true)
             {
                 TreeNode treNode13 = treeChartSelect.Nodes.Add("SouthCoastEast");
@@ -255,7 +256,7 @@ namespace PocketPlanner
                     treNode13.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\SouthCoastWest"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/SouthCoastWest"); ;
             if (dirChtPath.Exists == true && ulcharts.SouthCoastWest==true)
             {
                 TreeNode treNode14 = treeChartSelect.Nodes.Add("SouthCoastWest");
@@ -265,7 +266,7 @@ namespace PocketPlanner
                     treNode14.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\WestScotlandAndNorthIreland"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/WestScotlandAndNorthIreland"); ;
             if (dirChtPath.Exists == true && ulcharts.WestScotlandAndNorthIreland==true)
             {
                 TreeNode treNode15 = treeChartSelect.Nodes.Add("WestScotlandAndNorthIreland");
@@ -275,7 +276,7 @@ namespace PocketPlanner
                     treNode15.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files\PocketPlanner\Charts\Wales");
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/Wales");
             if (dirChtPath.Exists == true && ulcharts.Wales==true)
             {
                 TreeNode treNode16 = treeChartSelect.Nodes.Add("Wales");
@@ -289,8 +290,8 @@ namespace PocketPlanner
 
         private void treeChartSelect_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
         {
-            // FullPath joins the region node and the file node with the tree's path separator, so
-            // a selected chart gives a value such as "Brittany\Harbour.cht". Selecting a region
+            // FullPath joins the region node and the file node with the tree's path separator, "/",
+            // so a selected chart gives a value such as "Brittany/Harbour.cht". Selecting a region
             // alone gives just "Brittany".
             ChartName = e.Node.FullPath;
         }
@@ -302,8 +303,8 @@ namespace PocketPlanner
             string x = ChartName ?? "";
             string[] s = x.Split('.');
             // Region nodes have no dot in their text, so a dot in the full path means a chart file
-            // was picked. With the tree's default separator, "Brittany\Harbour.cht" keeps
-            // "Brittany\Harbour" as ChartName. A file name with more than one dot keeps only the
+            // was picked. With the tree's "/" separator, "Brittany/Harbour.cht" keeps
+            // "Brittany/Harbour" as ChartName. A file name with more than one dot keeps only the
             // text before the first dot.
             int i = x.IndexOf('.');
             if (i > -1)

@@ -41,7 +41,7 @@ namespace PocketPlanner
 		{
 			DirectoryInfo diCharts;
 
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\Brittany");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/Brittany");
 
 			// The path has no drive letter, so it is resolved against the device or process root
 			// as given.
@@ -50,94 +50,94 @@ namespace PocketPlanner
 				listBox1.Items.Add("Brittany");
 			}
 
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\DoverToThames");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/DoverToThames");
 
 			if(true == diCharts.Exists && false == ulcharts.DoverToThames)
 			{
 				listBox1.Items.Add("Dover To Thames");
 			}
 
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\EastCoast");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/EastCoast");
 
 			if(true == diCharts.Exists && false == ulcharts.EastCoast)
 			{
 				listBox1.Items.Add("East Coast");
 			}
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\FranceAndNetherlands");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/FranceAndNetherlands");
 
 			if(true == diCharts.Exists && false == ulcharts.FranceAndNetherlands)
 			{
 				listBox1.Items.Add("France And Netherlands");
 			}
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\FranceToMed");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/FranceToMed");
 
 			if(true == diCharts.Exists && false == ulcharts.FranceToMed)
 			{
 				listBox1.Items.Add("France To Med");
 			}
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\Ireland");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/Ireland");
 
 			if(true == diCharts.Exists && false == ulcharts.Ireland)
 			{
 				listBox1.Items.Add("Ireland");
 			}
 
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\MullToPentlandFirth");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/MullToPentlandFirth");
 
 			if(true == diCharts.Exists && false == ulcharts.MullToPentlandFirth)
 			{
 				listBox1.Items.Add("Mull To Pentland Firth");
 			}
 
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\NorthDevonAndBristol");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/NorthDevonAndBristol");
 
 			if(true == diCharts.Exists && false == ulcharts.NorthDevonAndBristol)
 			{
 				listBox1.Items.Add("North Devon And Bristol");
 			}
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\NWEnglandAndIrishSea");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/NWEnglandAndIrishSea");
 
 			if(true == diCharts.Exists && false == ulcharts.NWEnglandAndIrishSea)
 			{
 				listBox1.Items.Add("NW England And Irish Sea");
 			}
 
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\PentlandFirthToMontrose");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/PentlandFirthToMontrose");
 
 			if(true == diCharts.Exists && false == ulcharts.PentlandFirthToMontrose)
 			{
 				listBox1.Items.Add("Pentland Firth To Montrose");
 			}
 
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\SmallChartsSolent");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/SmallChartsSolent");
 
 			if(true == diCharts.Exists && false == ulcharts.SmallChartsSolent)
 			{
 				listBox1.Items.Add("Small Charts Solent");
 			}
 
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\SouthCoastEast");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/SouthCoastEast");
 
 			if(true == diCharts.Exists && false == ulcharts.SouthCoastEast)
 			{
 				listBox1.Items.Add("South Coast East");
 			}
 
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\SouthCoastWest");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/SouthCoastWest");
 
 			if(true == diCharts.Exists && false == ulcharts.SouthCoastWest)
 			{
 				listBox1.Items.Add("South Coast West");
 			}
 
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\WestScotlandAndNorthIreland");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/WestScotlandAndNorthIreland");
 
 			if(true == diCharts.Exists && false == ulcharts.WestScotlandAndNorthIreland)
 			{
 				listBox1.Items.Add("West Scotland And North Ireland");
 			}
 
-			diCharts = new DirectoryInfo(@"Program Files\PocketPlanner\Charts\Wales");
+			diCharts = new DirectoryInfo(@"Program Files/PocketPlanner/Charts/Wales");
 
 			if(true == diCharts.Exists && false == ulcharts.Wales)
 			{

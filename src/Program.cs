@@ -50,7 +50,7 @@ namespace PocketPlanner
         private void menuResetDefaults_Click(object sender, EventArgs e)
         {
             // Delete the config file if it exists
-            string strCFGFilename = @"Program Files\PocketPlanner\PocketPlanner111.cfg";
+            string strCFGFilename = @"Program Files/PocketPlanner/PocketPlanner111.cfg";
             System.IO.FileInfo fi = new System.IO.FileInfo(strCFGFilename);
 
             if (fi.Exists == true)

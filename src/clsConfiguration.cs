@@ -14,7 +14,7 @@ namespace PocketPlanner
 		public void ReadConfigFile(ref ProgramConfig config)
 		{
 			string strFileName;	//Configuration filename
-			strFileName = @"Program Files\PocketPlanner\PocketPlanner111.cfg";
+			strFileName = @"Program Files/PocketPlanner/PocketPlanner111.cfg";
 
 			FileInfo fi = new FileInfo(strFileName);
 			bool bExists = fi.Exists;
@@ -56,8 +56,8 @@ namespace PocketPlanner
 			else
 			{
 				//Create new default config file
-				config.ChartName = "Demonstration\\English Channel Central Part 2656";
-				config.ChartPath = @"Program Files\PocketPlanner\Charts\";
+				config.ChartName = "Demonstration/English Channel Central Part 2656";
+				config.ChartPath = @"Program Files/PocketPlanner/Charts/";
 				config.DayLightSavings = false;
 				config.Displaytrack = true;
 				config.GPSPort = "";
@@ -111,7 +111,7 @@ namespace PocketPlanner
 		public void UpdateConfigFile(ProgramConfig config)
 		{
 			string strFileName;	//Configuration filename
-			strFileName = @"Program Files\PocketPlanner\PocketPlanner111.cfg";
+			strFileName = @"Program Files/PocketPlanner/PocketPlanner111.cfg";
 
 			FileInfo fi = new FileInfo(strFileName);
 

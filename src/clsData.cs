@@ -8,7 +8,7 @@ namespace PocketPlanner
 	/// </summary>
 	internal class clsData
 	{
-		private const string ChartPath = @"Program Files\PocketPlanner\Charts\";
+		private const string ChartPath = @"Program Files/PocketPlanner/Charts/";
 
 		public clsData()
 		{
@@ -270,6 +270,46 @@ namespace PocketPlanner
 					temparray[cdx] = br.ReadChar();
 				}
 				l50[idx].Details = new string(temparray).TrimEnd();
+			}
+			br.Close();
+		}
+
+		/// <summary>
+		/// Reads a reference port's full harmonic constants: a 35-character name, a 2-character
+		/// reference, latitude and longitude, the time zone and its offset, then an H and g pair
+		/// of floats for each of the 69 constituents in cname order. port.constituent must hold
+		/// 69 entries. If the file is missing, port is left unchanged.
+		/// </summary>
+		public void ReadDataFile_lnt(ref FullHarmonics port, string ChartFile)
+		{
+			int charCount = 35;
+			char[] temparray = new char[charCount];
+
+			if(!File.Exists(ChartFile))
+			{
+				return;
+			}
+			BinaryReader br = new BinaryReader(File.Open(ChartFile, FileMode.Open, FileAccess.Read), System.Text.Encoding.ASCII);
+			for(int cdx = 0; cdx < charCount; cdx++)
+			{
+				temparray[cdx] = br.ReadChar();
+			}
+			port.portname = new string(temparray).TrimEnd();
+			charCount = 2;
+			temparray = new char[charCount];
+			for(int cdx = 0; cdx < charCount; cdx++)
+			{
+				temparray[cdx] = br.ReadChar();
+			}
+			port.portref = new string(temparray).TrimEnd();
+			port.lat = br.ReadSingle();
+			port.lon = br.ReadSingle();
+			port.timezone = br.ReadInt32();
+			port.offset = br.ReadSingle();
+			for(int idx = 0; idx < (int)cname.SIZE; idx++)
+			{
+				port.constituent[idx].H = br.ReadSingle();
+				port.constituent[idx].g = br.ReadSingle();
 			}
 			br.Close();
 		}

@@ -873,7 +873,7 @@ namespace PocketPlanner
 		Y1 = Math.Sin(zeta) + 0.2 * Math.Sin(zeta - omega);
 		X1 = 2 * (Math.Cos(zeta) + 0.2 * Math.Cos(zeta - omega));
 		// The arguments go in as (Y1, X1), so angle1 comes back in radians, not degrees. It is
-		// converted by the final loop.
+		// converted at the end.
 		RadianFromxy(Y1, X1, ref angle1);
 		constituent[11].u = angle1;
 		// Dividing Y1 by the sine of the recovered angle gives the vector length, sqrt(X1*X1 +
@@ -1100,12 +1100,10 @@ namespace PocketPlanner
 		constituent[68].f = fM2sq * fK2;
 		
 	// Convert angles to degrees.
-    for (long i = 0; i < 69; i++)
-    {
-        // 57.29577951 is 180/pi, the number of degrees in one radian. This multiplies every
-        // constituent's u, including those never set here, whose u stays 0.
-        constituent[i].u = constituent[i].u * 57.29577951;
-    }
+        // 57.29577951 is 180/pi, the number of degrees in one radian. Only M1's and L2's u come
+        // from RadianFromxy in radians; every other u above is already in degrees.
+        constituent[11].u = constituent[11].u * 57.29577951;
+        constituent[34].u = constituent[34].u * 57.29577951;
 
 	}
 	
