@@ -93,7 +93,8 @@ namespace PocketPlanner
 			FormDisclaimer fd = new FormDisclaimer();
 			if(fd.ShowDialog() != DialogResult.OK)
 			{
-				this.Close();
+				// Closing inside Load fails under Mono, so the close waits until Load is done.
+				this.BeginInvoke(new MethodInvoker(this.Close));
 				return;
 			}
 
