@@ -313,17 +313,16 @@ namespace PocketPlanner
 
 		/// <summary>
 		/// Works out each leg of leg[0..NoOfLegs-1] through the tidal streams, the first leaving
-		/// now and each next one at the last arrival, and returns the plan's text. A speed of zero
-		/// or less returns a message and plans nothing.
+		/// at dep (UT) and each next one at the last arrival, and returns the plan's text. A speed
+		/// of zero or less returns a message and plans nothing.
 		/// </summary>
-		internal string PlanRoute(double speed)
+		internal string PlanRoute(double speed, DateTime dep)
 		{
 			if(speed <= 0)
 			{
 				return "No speed set - a route needs a speed above 0 knots.";
 			}
 
-			DateTime dep = DateTime.UtcNow;
 			string msg = "";
 			for(int n = 0; n < NoOfLegs; n++)
 			{
@@ -691,7 +690,8 @@ namespace PocketPlanner
 			{
 				leg = fr.leg;
 				NoOfLegs = fr.NoOfLegs;
-				string plan = PlanRoute(fr.chkUseGPSSpeed.Checked ? GPS.speed : config.VesselSpeed);
+				// The first leg leaves now
+				string plan = PlanRoute(fr.chkUseGPSSpeed.Checked ? GPS.speed : config.VesselSpeed, DateTime.UtcNow);
 				this.Invalidate();
 				MessageBox.Show(plan, "Passage Plan");
 			}

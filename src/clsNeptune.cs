@@ -440,7 +440,7 @@ namespace PocketPlanner
 		{
 			double C1;
 
-			C1 = C * 0.017453925199433;
+			C1 = C * 0.017453292519943;
 
 			return C1;
 		}

@@ -5,19 +5,6 @@ namespace PocketPlanner.Tests
 {
 	public class TideTests : WorkingDirectory
 	{
-		private static DateTime HighWaterNear(FormMain main, DateTime utc)
-		{
-			DateTime hw = utc;
-			for(int m = -360; m <= 360; m++)
-			{
-				if(main.FHMHeight(utc.AddMinutes(m)) > main.FHMHeight(hw))
-				{
-					hw = utc.AddMinutes(m);
-				}
-			}
-			return hw;
-		}
-
 		private static double RangeAround(FormMain main, DateTime utc)
 		{
 			double max = -99;

@@ -58,6 +58,22 @@ namespace PocketPlanner.Tests
 		}
 
 		/// <summary>
+		/// The highest reference port water within six hours of a time.
+		/// </summary>
+		internal static DateTime HighWaterNear(FormMain main, DateTime utc)
+		{
+			DateTime hw = utc;
+			for(int m = -360; m <= 360; m++)
+			{
+				if(main.FHMHeight(utc.AddMinutes(m)) > main.FHMHeight(hw))
+				{
+					hw = utc.AddMinutes(m);
+				}
+			}
+			return hw;
+		}
+
+		/// <summary>
 		/// Closes each message box a dialog opens while action runs, and returns how many it closed.
 		/// </summary>
 		internal static int AnswerMessageBoxes(Action action)
