@@ -402,6 +402,8 @@ namespace PocketPlanner
 				{
 					comboBox1.Text = waypointFile;
 					data.ReadDataFile_way(ref way, ref wayCount, ChartPath + waypointFile);
+					// Setting the text selects the file, whose handler may have filled the list already.
+					listBox1.Items.Clear();
 					for(int idx = 0; idx < wayCount; idx++)
 					{
 						listBox1.Items.Add(way[idx].Name);

@@ -67,6 +67,13 @@ namespace PocketPlanner.Tests
 			AddWaypoint("Home.way", "Portland Bill", "50.30.00N", "002.10.00W");
 			AddWaypoint("Home.way", "Anvil Point", "50.35.50N", "001.57.30W");
 
+			// Opened again, the dialog lists each waypoint once
+			FormCurrentPosition again = new FormCurrentPosition();
+			again.waypointFile = "Home.way";
+			again.Show();
+			Assert.Equal(2, ((ListBox)again.Controls["listBox1"]).Items.Count);
+			again.Close();
+
 			wayStructure[] way = new wayStructure[200];
 			int wayCount = 0;
 			new clsData().ReadDataFile_way(ref way, ref wayCount, ChartPath + "Home.way");
