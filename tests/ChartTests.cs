@@ -51,7 +51,7 @@ namespace PocketPlanner.Tests
 			fsc.ulcharts.Demonstration = true;
 			fsc.Show();
 			TreeView tree = (TreeView)fsc.Controls[0];
-			Assert.Equal(1, tree.Nodes.Count);
+			Assert.Single(tree.Nodes);
 			Assert.Equal("Demonstration", tree.Nodes[0].Text);
 			// The region alone gets the dialog's message and leaves the dialog open
 			tree.SelectedNode = tree.Nodes[0];
