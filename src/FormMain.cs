@@ -91,7 +91,9 @@ namespace PocketPlanner
 			cConfig.ReadConfigFile(ref config);
 
 			FormDisclaimer fd = new FormDisclaimer();
-			if(fd.ShowDialog() != DialogResult.OK)
+			DialogResult accepted = fd.ShowDialog();
+			fd.Dispose();
+			if(accepted != DialogResult.OK)
 			{
 				// Closing inside Load fails under Mono, so the close waits until Load is done.
 				this.BeginInvoke(new MethodInvoker(this.Close));
@@ -648,6 +650,7 @@ namespace PocketPlanner
 				NoOfLegs = 0;
 				LoadChart();
 			}
+			fsc.Dispose();
 		}
 
 		private void mnuUnlockChartArea_Click(object sender, System.EventArgs e)
@@ -656,6 +659,7 @@ namespace PocketPlanner
 			fu.ulcharts = ulcharts;
 			fu.ShowDialog();
 			ulcharts = fu.ulcharts;
+			fu.Dispose();
 		}
 
 		private void mnuTidePredictions_Click(object sender, System.EventArgs e)
@@ -674,6 +678,7 @@ namespace PocketPlanner
 			fcp.gpslon = GPS.lon;
 			fcp.ShowDialog();
 			config.WayPointFile = fcp.waypointFile;
+			fcp.Dispose();
 			cConfig.UpdateConfigFile(config);
 			LoadWayPoints();
 		}
@@ -695,6 +700,7 @@ namespace PocketPlanner
 				this.Invalidate();
 				MessageBox.Show(plan, "Passage Plan");
 			}
+			fr.Dispose();
 		}
 
 		private void mnuGPSMonitor_Click(object sender, System.EventArgs e)

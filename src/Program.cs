@@ -70,12 +70,14 @@ namespace PocketPlanner
         {
             FormHelp frmhelp = new FormHelp();
             frmhelp.ShowDialog();
+            frmhelp.Dispose();
         }
 
         private void mnuRegister_Click(object sender, EventArgs e)
         {
             frmUnlock fu = new frmUnlock();
             fu.ShowDialog();
+            fu.Dispose();
             this.DialogResult = DialogResult.OK;
 
         }
