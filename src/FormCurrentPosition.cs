@@ -272,28 +272,34 @@ namespace PocketPlanner
 				fi.Delete();
 			}
 			BinaryWriter bw = new BinaryWriter(fi.OpenWrite(), System.Text.Encoding.ASCII);
-			for(int idx = 0; idx < wayCount; idx++)
+			try
 			{
-				// A name longer than 35 characters would run past strData, so names must fit the
-				// fixed field.
-				for(int cdx = 0; cdx < way[idx].Name.Length; cdx++)
+				for(int idx = 0; idx < wayCount; idx++)
 				{
-					strData[cdx] = way[idx].Name[cdx];
+					// Only the first 35 characters of a name fit the fixed field; the rest is not
+					// written.
+					for(int cdx = 0; cdx < Math.Min(way[idx].Name.Length, 35); cdx++)
+					{
+						strData[cdx] = way[idx].Name[cdx];
+					}
+					for(int cdx = way[idx].Name.Length; cdx < 35; cdx++)
+					{
+						strData[cdx] = ' ';
+					}
+					for(int cdx = 0; cdx < 35; cdx++)
+					{
+						bw.Write (strData[cdx]);
+					}
+					// Coordinates are stored as single precision, so values read back can differ
+					// slightly from the doubles held in way.
+					bw.Write(Convert.ToSingle(way[idx].Latitude));
+					bw.Write(Convert.ToSingle(way[idx].Longitude));
 				}
-				for(int cdx = way[idx].Name.Length; cdx < 35; cdx++)
-				{
-					strData[cdx] = ' ';
-				}
-				for(int cdx = 0; cdx < 35; cdx++)
-				{
-					bw.Write (strData[cdx]);
-				}
-				// Coordinates are stored as single precision, so values read back can differ
-				// slightly from the doubles held in way.
-				bw.Write(Convert.ToSingle(way[idx].Latitude));
-				bw.Write(Convert.ToSingle(way[idx].Longitude));
 			}
-			bw.Close();
+			finally
+			{
+				bw.Close();
+			}
         }
 
         private void FillListBox()
@@ -418,10 +424,26 @@ namespace PocketPlanner
 		/// </summary>
 		private void mnuOK_Click(object sender, EventArgs e)
         {
+            if (wayCount == way.Length)
+            {
+                MessageBox.Show("Max No Of waypoints reached");
+                return;
+            }
             wayCount++;
             way[wayCount - 1].Name = textName.Text;
-            way[wayCount - 1].Latitude = neptune.convert_lat_deg2dec(textLat.Text);
-            way[wayCount - 1].Longitude = neptune.convert_long_deg2dec(textLong.Text);
+            try
+            {
+                way[wayCount - 1].Latitude = neptune.convert_lat_deg2dec(textLat.Text);
+                way[wayCount - 1].Longitude = neptune.convert_long_deg2dec(textLong.Text);
+            }
+            catch
+            {
+                // A position that is empty or not in the dd.mm.hh form cannot be read, so the
+                // entry is dropped and the dialog stays open.
+                wayCount--;
+                MessageBox.Show("Invalid Position");
+                return;
+            }
             SaveWayFile();
             FillListBox();
             listBox1.SelectedIndex = 0;

@@ -689,8 +689,7 @@ namespace PocketPlanner
 			fr.way = way;
 			fr.wayCount = wayCount;
 			fr.GPS = GPS;
-			// The dialog selects the first waypoint when a file is named, so an empty file is not.
-			fr.waypointFile = wayCount > 0 ? config.WayPointFile : "";
+			fr.waypointFile = config.WayPointFile;
 			if(fr.ShowDialog() == DialogResult.OK && fr.NoOfLegs > 0)
 			{
 				leg = fr.leg;

@@ -263,9 +263,12 @@ namespace PocketPlanner
                 {
                     this.listBox1.Items.Add(this.way[i].Name);
                 }
-                // Selecting index 0 needs at least one waypoint; on an empty list it throws
-                // ArgumentOutOfRangeException.
-                this.listBox1.SelectedIndex = 0;
+                // The first waypoint is selected only when one exists; selecting index 0 in an
+                // empty list would throw.
+                if (this.wayCount > 0)
+                {
+                    this.listBox1.SelectedIndex = 0;
+                }
                 this.listBox1.Refresh();
             }
 
@@ -298,7 +301,11 @@ namespace PocketPlanner
         /// <param name="e">Event data.</param>
         private void buttonAdd_Click(object sender, EventArgs e)
         {
-            this.listBox2.Items.Add(this.listBox1.Text);
+            // With no waypoint selected (an empty file list) there is no point to add.
+            if (this.listBox1.SelectedIndex < 0)
+            {
+                return;
+            }
             // The first point opens a leg without completing one, so NoOfLegs stays one less than
             // NoOfRoutePoints whenever points exist.
             if (this.NoOfRoutePoints == 0)
@@ -309,7 +316,9 @@ namespace PocketPlanner
             }
             else if (this.NoOfRoutePoints == MAXNOOFLEGS)
             {
+                // The point is not recorded, so it is not listed either.
                 MessageBox.Show("Max No Of legs reached");
+                return;
             }
             else
             {
@@ -323,6 +332,7 @@ namespace PocketPlanner
                 this.NoOfLegs++;
                 this.NoOfRoutePoints++;
             }
+            this.listBox2.Items.Add(this.listBox1.Text);
         }
 
         /// <summary>
@@ -380,7 +390,8 @@ namespace PocketPlanner
             // After the decrement, NoOfRoutePoints equals the index of the last list entry. With 3
             // points it becomes 2, which selects the third item for removal.
             box.SelectedIndex = this.NoOfRoutePoints;
-            box.Items.Remove(this.listBox2.SelectedItem);
+            // Removed by position, since a route may list the same waypoint more than once.
+            box.Items.RemoveAt(this.NoOfRoutePoints);
         }
 
         /// <summary>

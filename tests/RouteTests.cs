@@ -66,24 +66,82 @@ namespace PocketPlanner.Tests
 			// The first entry of a new, empty file, then a second one
 			AddWaypoint("Home.way", "Portland Bill", "50.30.00N", "002.10.00W");
 			AddWaypoint("Home.way", "Anvil Point", "50.35.50N", "001.57.30W");
+			// An entry with no position gets a message and is not added
+			fcp = new FormCurrentPosition();
+			fcp.waypointFile = "Home.way";
+			fcp.Show();
+			fcp.textName.Text = "Nowhere";
+			Assert.Equal(1, AnswerMessageBoxes(delegate { fcp.Menu.MenuItems[0].PerformClick(); }));
+			Assert.Equal(DialogResult.None, fcp.DialogResult);
+			fcp.Close();
+			// A name longer than the file's 35-character field is cut to fit
+			AddWaypoint("Home.way", "Portland Harbour North Ship Channel Buoy", "50.35.00N", "002.25.00W");
 
 			// Opened again, the dialog lists each waypoint once
 			FormCurrentPosition again = new FormCurrentPosition();
 			again.waypointFile = "Home.way";
 			again.Show();
-			Assert.Equal(2, ((ListBox)again.Controls["listBox1"]).Items.Count);
+			Assert.Equal(3, ((ListBox)again.Controls["listBox1"]).Items.Count);
 			again.Close();
 
 			wayStructure[] way = new wayStructure[200];
 			int wayCount = 0;
 			new clsData().ReadDataFile_way(ref way, ref wayCount, ChartPath + "Home.way");
-			Assert.Equal(2, wayCount);
+			Assert.Equal(3, wayCount);
 			Assert.Equal("Portland Bill", way[0].Name);
 			Assert.Equal(50.5, way[0].Latitude, 5);
 			Assert.Equal(-2.1666667, way[0].Longitude, 5);
 			Assert.Equal("Anvil Point", way[1].Name);
 			Assert.Equal(50.5916667, way[1].Latitude, 5);
 			Assert.Equal(-1.955, way[1].Longitude, 5);
+			Assert.Equal("Portland Harbour North Ship Channel", way[2].Name);
+			Assert.Equal(50.5833333, way[2].Latitude, 5);
+		}
+
+		[Fact]
+		public void CreateRouteOnAFileWithNoWaypointsOpensAndAddsNothing()
+		{
+			FormWayCreateRoute fr = new FormWayCreateRoute();
+			fr.waypointFile = "empty.way";
+			fr.wayCount = 0;
+			fr.Show();
+			((Button)fr.Controls["buttonAdd"]).PerformClick();
+			Assert.Equal(0, fr.NoOfRoutePoints);
+			Assert.Empty(((ListBox)fr.Controls["listBox2"]).Items);
+			fr.Close();
+		}
+
+		[Fact]
+		public void ARouteHoldsFiftyPointsAndRemovesItsLastPoint()
+		{
+			FormWayCreateRoute fr = new FormWayCreateRoute();
+			fr.way[0].Name = "Out";
+			fr.way[1].Name = "Back";
+			fr.wayCount = 2;
+			fr.waypointFile = "route.way";
+			fr.Show();
+			ListBox waypoints = (ListBox)fr.Controls["listBox1"];
+			ListBox route = (ListBox)fr.Controls["listBox2"];
+			// Out and back again and again, one point past the limit
+			Assert.Equal(1, AnswerMessageBoxes(delegate
+			{
+				for(int idx = 0; idx < 51; idx++)
+				{
+					waypoints.SelectedIndex = idx % 2;
+					((Button)fr.Controls["buttonAdd"]).PerformClick();
+				}
+			}));
+			Assert.Equal(50, route.Items.Count);
+			Assert.Equal(49, fr.NoOfLegs);
+
+			// The last point goes, though the same name stands earlier in the route
+			fr.Menu.MenuItems[2].PerformClick();
+			Assert.Equal(49, route.Items.Count);
+			for(int idx = 0; idx < route.Items.Count; idx++)
+			{
+				Assert.Equal(idx % 2 == 0 ? "Out" : "Back", route.Items[idx]);
+			}
+			fr.Close();
 		}
 
 		[Fact]
