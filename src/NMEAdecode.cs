@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace PocketPlanner
@@ -64,11 +65,18 @@ namespace PocketPlanner
 
 			variation=gpsarr[10];
 
+			// A receiver without a fix leaves the position fields empty, so there is no position
+			// to read and fixvalid keeps the caller's reset value.
+			if(lat=="" || lon=="")
+			{
+				return;
+			}
+
 			// Latitude is ddmm.mmm, so the first two characters are degrees; longitude below uses
 			// three.
-			degrees=Convert.ToDouble(gpsarr[3].Substring(0,2));
+			degrees=Convert.ToDouble(gpsarr[3].Substring(0,2), CultureInfo.InvariantCulture);
 
-			minutes=Convert.ToDouble(gpsarr[3].Substring(2));
+			minutes=Convert.ToDouble(gpsarr[3].Substring(2), CultureInfo.InvariantCulture);
 
 			if(gpsarr[4].Equals("N"))
 			{
@@ -79,9 +87,9 @@ namespace PocketPlanner
 				latout=-1 * (degrees + minutes/60);
 			}
 
-			degrees=Convert.ToDouble(gpsarr[5].Substring(0,3));
+			degrees=Convert.ToDouble(gpsarr[5].Substring(0,3), CultureInfo.InvariantCulture);
 
-			minutes=Convert.ToDouble(gpsarr[5].Substring(3));
+			minutes=Convert.ToDouble(gpsarr[5].Substring(3), CultureInfo.InvariantCulture);
 
 			if(gpsarr[6].Equals("E"))
 			{
@@ -99,11 +107,16 @@ namespace PocketPlanner
 				fixvalid=true;
 			}
 
-			// An empty speed or course field throws on conversion, as do empty position fields
-			// above.
-			sog=Convert.ToDouble(gpsarr[7]);
+			// A stationary receiver may leave speed or course empty; they then keep their values.
+			if(gpsarr[7]!="")
+			{
+				sog=Convert.ToDouble(gpsarr[7], CultureInfo.InvariantCulture);
+			}
 
-			cog=Convert.ToDouble(gpsarr[8]);
+			if(gpsarr[8]!="")
+			{
+				cog=Convert.ToDouble(gpsarr[8], CultureInfo.InvariantCulture);
+			}
 
 		}
 

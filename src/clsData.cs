@@ -352,8 +352,8 @@ namespace PocketPlanner
 
 		/// <summary>
 		/// Appends one track record and returns 0, or returns -1 on any exception. The record is 35
-		/// comment bytes followed by doubles and ints written with BinaryWriter's default UTF-8
-		/// encoding.
+		/// comment bytes followed by doubles and ints, written with ASCII encoding so that each
+		/// comment character takes one byte.
 		/// </summary>
 		public int UpdateTrack(string strFileName, double hour, int day, int month, int year, double lat, double lon, double speed, double bearing,
 			string comment)
@@ -363,16 +363,17 @@ namespace PocketPlanner
 			strFileName = strFileName + ".trk";
 			FileInfo fi = new FileInfo(strFileName);
 
+			BinaryWriter bw = null;
 			try
 			{
-				BinaryWriter bw = new BinaryWriter(fi.OpenWrite());
+				bw = new BinaryWriter(fi.OpenWrite(), System.Text.Encoding.ASCII);
 				// fi.Length is read after the file is opened, and any trailing partial record is
 				// overwritten. Example: a 180-byte file holds 180 / 87 = 2 records, so writing
 				// begins at 174.
 				int recordCount = (int)(fi.Length / tsize);
 				bw.Seek(recordCount * tsize, SeekOrigin.Begin);
 				// A comment longer than 35 characters overflows strData. The catch turns that into
-				// a -1 return.
+				// a -1 return and closes the file.
 				for(int cdx = 0; cdx < comment.Length; cdx++)
 				{
 					strData[cdx] = comment[cdx];
@@ -400,6 +401,10 @@ namespace PocketPlanner
 			}
 			catch
 			{
+				if(bw != null)
+				{
+					bw.Close();
+				}
 				return -1;
 			}
 		}

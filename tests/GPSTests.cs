@@ -1,4 +1,6 @@
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 namespace PocketPlanner.Tests
@@ -32,6 +34,26 @@ namespace PocketPlanner.Tests
 
 			main.ProcessGPSData(Sentence("GPRMC,101501.00,A,5026.9997,N,00217.9974,W,6.0,100.0,141226,,"));
 			Assert.Equal(174, new FileInfo(TrackFile).Length);
+
+			// A stationary receiver leaves the course empty; the fix stands and keeps its course
+			main.ProcessGPSData(Sentence("GPRMC,101502.00,A,5026.9997,N,00217.9974,W,0.0,,141226,,"));
+			Assert.True(main.GPS.valid);
+			Assert.Equal(0.0, main.GPS.speed);
+			Assert.Equal(100.0, main.GPS.bearing);
+
+			// A device whose decimal separator is a comma reads the sentence's points the same
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				main.ProcessGPSData(Sentence("GPRMC,101503.00,A,5027.5000,N,00218.0000,W,6.5,100.0,141226,,"));
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+			Assert.Equal(50.4583333, main.GPS.lat, 6);
+			Assert.Equal(6.5, main.GPS.speed);
 		}
 
 		[Fact]
@@ -53,6 +75,12 @@ namespace PocketPlanner.Tests
 			main.ProcessGPSData(Sentence("GPRMC,101501.00,V,,,,,,,141226,,"));
 			Assert.False(main.GPS.valid);
 			Assert.Equal(1, main.trackCount);
+
+			// The decoder reports no fix rather than throwing
+			double lat = 0, lon = 0, sog = 0, cog = 0;
+			bool valid = false;
+			new NmeaDecode().rmcdecode("$GPRMC,101501.00,V,,,,,,,141226,,", ref lat, ref lon, ref valid, ref sog, ref cog);
+			Assert.False(valid);
 		}
 
 		[Fact]
