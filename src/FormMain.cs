@@ -297,8 +297,7 @@ namespace PocketPlanner
 			}
 			int minsfromHW = 420 - hw;
 
-			// calcslot leaves the entry as it is on a band boundary, so start from the nearest hour.
-			int entry = Math.Max(0, Math.Min(12, (int)Math.Round(minsfromHW / 60.0) + 6));
+			int entry = 0;
 			int minsleft = 0;
 			neptune.calcslot(minsfromHW, ref entry, ref minsleft);
 

@@ -121,9 +121,9 @@ namespace PocketPlanner
 
 			bin = 60;
 
-			// Boundary values such as -420, -331, -330, -30, 30, 90 and 420 fall in no band,
-			// leaving entry and minsleft unchanged from the caller's values.
-			if ((minsfromHW > -420) & (minsfromHW < -331))
+			// The bands before high water mirror those after it, so every minute from -420 to 420
+			// falls in one band; -30 and 30 fall in slot 6, -90 in slot 5 and 90 in slot 7.
+			if ((minsfromHW > -421) & (minsfromHW < -330))
 			{
 				entry = 0;
 				// Before high water, e.g. -100 gives (100-30)%60 = 10 minutes left in slot 4.
@@ -131,38 +131,38 @@ namespace PocketPlanner
 
 			}
 
-			if ((minsfromHW > -330) & (minsfromHW < -271))
+			if ((minsfromHW > -331) & (minsfromHW < -270))
 			{
 				entry = 1;
 				minsleft = (System.Math.Abs(minsfromHW) - 30) % bin;
 			}
 
-			if ((minsfromHW > -270) & (minsfromHW < -211))
+			if ((minsfromHW > -271) & (minsfromHW < -210))
 			{
 				entry = 2;
 				minsleft = (System.Math.Abs(minsfromHW) - 30) % bin;
 			}
 
-			if ((minsfromHW > -210) & (minsfromHW < -151))
+			if ((minsfromHW > -211) & (minsfromHW < -150))
 			{
 				entry = 3;
 				minsleft = (System.Math.Abs(minsfromHW) - 30) % bin;
 			}
 
-			if ((minsfromHW > -150) & (minsfromHW < -91))
+			if ((minsfromHW > -151) & (minsfromHW < -90))
 			{
 				entry = 4;
 				minsleft = (System.Math.Abs(minsfromHW) - 30) % bin;
 			}
 
 
-			if ((minsfromHW > -90) & (minsfromHW < -31))
+			if ((minsfromHW > -91) & (minsfromHW < -30))
 			{
 				entry = 5;
 				minsleft = (System.Math.Abs(minsfromHW) - 30) % bin;
 			}
 
-			if ((minsfromHW > -30) & (minsfromHW < 31))
+			if ((minsfromHW > -31) & (minsfromHW < 31))
 			{
 				entry = 6;
 				// Slot 6 is centred on high water: -20 gives 50 minutes left, 20 gives 10.
@@ -517,17 +517,16 @@ namespace PocketPlanner
 				// means index 1861 is read.
 				if(results[boat1,count]>results[boat1,count+1] && results[boat1,count+1]<results[boat1,count+2])
 				{
-					// Max and min are taken from the sample before the turning point, not the
-					// turning value printed next to the time.
-					if(min>results[boat1,count])
+					// Max and min are taken from the turning value printed next to the time.
+					if(min>results[boat1,count+1])
 					{
-						min=results[boat1,count];
+						min=results[boat1,count+1];
 					}
 
 
-					if(max<results[boat1,count])
+					if(max<results[boat1,count+1])
 					{
-						max=results[boat1,count];
+						max=results[boat1,count+1];
 					}
 					
 
@@ -549,14 +548,14 @@ namespace PocketPlanner
 				if(results[boat1, count] < results[boat1, count+1] && results[boat1, count+2] < results[boat1, count+1])
 				{
                 
-					if(min>results[boat1, count])
+					if(min>results[boat1, count+1])
 					{
-						min=results[boat1, count];
+						min=results[boat1, count+1];
 					}
 
-					if(max<results[boat1, count])
+					if(max<results[boat1, count+1])
 					{
-						max=results[boat1, count];
+						max=results[boat1, count+1];
 					}
 
 

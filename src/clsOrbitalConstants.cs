@@ -300,7 +300,7 @@ namespace PocketPlanner
             t_con[25].speed = 28.3986609;
             t_con[26].Name = "N2";
             t_con[26].xdo = "2456555";
-            t_con[26].speed = 27.8953548;
+            t_con[26].speed = 28.4397295;
             t_con[26].dg = -15.0;
             t_con[27].Name = "nu2";
             t_con[27].xdo = "2474555";
@@ -583,6 +583,8 @@ namespace PocketPlanner
 			r21 = poseidon.degtorads(r21);
 			r22 = poseidon.degtorads(r22);
 			r23 = poseidon.degtorads(r23);
+			pos1a = poseidon.degtorads(pos1a);
+			pos2a = poseidon.degtorads(pos2a);
 			// From here on F4 holds the node in radians, not degrees.
 			F4 = poseidon.degtorads(F4);
 
@@ -859,10 +861,12 @@ namespace PocketPlanner
 		Pos2f = poseidon.within360(2 * zeta - omega);
 		Pos3f = poseidon.within360(2 * zeta - 2 * omega);
     
-		// omega and zeta switch to radians here. Every Math.Sin or Math.Cos on them below depends
-		// on this step.
+		// omega, zeta and the node multiples switch to radians here. Every Math.Sin or Math.Cos on
+		// them below depends on this step.
 		omega = poseidon.degtorads(omega);
 		zeta = poseidon.degtorads(zeta);
+		pos1a = poseidon.degtorads(pos1a);
+		pos2a = poseidon.degtorads(pos2a);
 		
 		//Mm (4)
 		constituent[4].u = 0.0;
@@ -885,8 +889,8 @@ namespace PocketPlanner
 		Pos2f = poseidon.degtorads(Pos2f);
 		Pos3f = poseidon.degtorads(Pos3f);
     
-		Y1 = -0.2505 * Math.Sin(Pos1f) - 0.1102 * Math.Sin(Pos2f) - 0.0156 * Math.Sin(Pos3f) - 0.037 * Math.Sin(zeta);
-		X1 = 1 - 0.2505 * Math.Cos(Pos1f) - 0.1102 * Math.Cos(Pos2f) - 0.0156 * Math.Cos(Pos3f) - 0.037 * Math.Cos(zeta);
+		Y1 = -0.2505 * Math.Sin(Pos1f) - 0.1102 * Math.Sin(Pos2f) - 0.0156 * Math.Sin(Pos3f) - 0.037 * Math.Sin(omega);
+		X1 = 1 - 0.2505 * Math.Cos(Pos1f) - 0.1102 * Math.Cos(Pos2f) - 0.0156 * Math.Cos(Pos3f) - 0.037 * Math.Cos(omega);
 		RadianFromxy(Y1, X1, ref angle1);
 		constituent[34].u = angle1;
 		constituent[34].f = Y1 / Math.Sin(angle1);

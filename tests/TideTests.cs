@@ -87,6 +87,11 @@ namespace PocketPlanner.Tests
 			// Before high water the stream takes the entry of that hour
 			stream = main.TidalStream(diamond.northing, diamond.easting, hw.AddHours(-4));
 			Assert.Equal(diamond.dir[2], stream.dir);
+
+			// On the half hours before high water, as after it, the entry nearer high water
+			Assert.NotEqual(diamond.dir[4], diamond.dir[5]);
+			Assert.Equal(diamond.dir[5], main.TidalStream(diamond.northing, diamond.easting, hw.AddMinutes(-90)).dir);
+			Assert.Equal(diamond.dir[6], main.TidalStream(diamond.northing, diamond.easting, hw.AddMinutes(-30)).dir);
 		}
 
 		[Fact]
@@ -124,6 +129,41 @@ namespace PocketPlanner.Tests
 				Assert.InRange(Math.Abs(constituents[(int)cname.K1].u), 0, 12);
 				Assert.InRange(constituents[(int)cname.M1].u, 0, 360);
 			}
+
+			// Each u is odd and each f even in the node's longitude
+			orbitalelements node90 = new orbitalelements();
+			node90.N = 90;
+			orbitalelements node270 = new orbitalelements();
+			node270.N = 270;
+			tide_constituent[] at90 = new tide_constituent[(int)cname.SIZE];
+			orbital.nodalcorrections(ref at90, ref node90);
+			orbital.nodalcorrections(ref constituents, ref node270);
+			foreach(cname n in new cname[] { cname.Mf, cname.O1, cname.K1, cname.J1, cname.K2 })
+			{
+				Assert.Equal(-at90[(int)n].u, constituents[(int)n].u, 6);
+				Assert.Equal(at90[(int)n].f, constituents[(int)n].f, 6);
+			}
+
+			// L2's corrections turn with twice the perigee, so half a turn of it leaves them alone
+			orbitalelements perigee30 = new orbitalelements();
+			perigee30.p = 30;
+			orbitalelements perigee210 = new orbitalelements();
+			perigee210.p = 210;
+			orbital.nodalcorrections(ref at90, ref perigee30);
+			orbital.nodalcorrections(ref constituents, ref perigee210);
+			Assert.Equal(at90[(int)cname.L2].u, constituents[(int)cname.L2].u, 6);
+			Assert.Equal(at90[(int)cname.L2].f, constituents[(int)cname.L2].f, 6);
+		}
+
+		[Fact]
+		public void N2RunsMidwayBetween2N2AndM2()
+		{
+			// 2N2, N2 and M2 differ in turn by the moon's rate less its perigee's
+			tide_constituent[] constituents = new tide_constituent[(int)cname.SIZE];
+			new clsOrbitalConstants().initialiseconstituents(ref constituents);
+			double m2 = constituents[(int)cname.M2].speed;
+			Assert.Equal(m2 - 0.5443747, constituents[(int)cname.N2].speed, 6);
+			Assert.Equal(m2 - 2 * 0.5443747, constituents[(int)cname._2N2].speed, 6);
 		}
 	}
 }
