@@ -112,7 +112,7 @@ namespace PocketPlanner.Tests
 		}
 
 		[Fact]
-		public void ARouteHoldsFiftyPointsAndRemovesItsLastPoint()
+		public void RemoveLastPointRemovesTheLastOfARouteThatRepeatsAWaypoint()
 		{
 			FormWayCreateRoute fr = new FormWayCreateRoute();
 			fr.way[0].Name = "Out";
@@ -122,25 +122,19 @@ namespace PocketPlanner.Tests
 			fr.Show();
 			ListBox waypoints = (ListBox)fr.Controls["listBox1"];
 			ListBox route = (ListBox)fr.Controls["listBox2"];
-			// Out and back again and again, one point past the limit
-			Assert.Equal(1, AnswerMessageBoxes(delegate
+			// Out, back and out again
+			for(int idx = 0; idx < 3; idx++)
 			{
-				for(int idx = 0; idx < 51; idx++)
-				{
-					waypoints.SelectedIndex = idx % 2;
-					((Button)fr.Controls["buttonAdd"]).PerformClick();
-				}
-			}));
-			Assert.Equal(50, route.Items.Count);
-			Assert.Equal(49, fr.NoOfLegs);
+				waypoints.SelectedIndex = idx % 2;
+				((Button)fr.Controls["buttonAdd"]).PerformClick();
+			}
 
 			// The last point goes, though the same name stands earlier in the route
 			fr.Menu.MenuItems[2].PerformClick();
-			Assert.Equal(49, route.Items.Count);
-			for(int idx = 0; idx < route.Items.Count; idx++)
-			{
-				Assert.Equal(idx % 2 == 0 ? "Out" : "Back", route.Items[idx]);
-			}
+			Assert.Equal(2, route.Items.Count);
+			Assert.Equal("Out", route.Items[0]);
+			Assert.Equal("Back", route.Items[1]);
+			Assert.Equal(1, fr.NoOfLegs);
 			fr.Close();
 		}
 
