@@ -108,12 +108,12 @@ namespace PocketPlanner
 			}
 
 			// A stationary receiver may leave speed or course empty; they then keep their values.
-			if(gpsarr[7]!="")
+			if(speed!="")
 			{
 				sog=Convert.ToDouble(gpsarr[7], CultureInfo.InvariantCulture);
 			}
 
-			if(gpsarr[8]!="")
+			if(course!="")
 			{
 				cog=Convert.ToDouble(gpsarr[8], CultureInfo.InvariantCulture);
 			}
