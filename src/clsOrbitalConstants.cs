@@ -480,11 +480,11 @@ namespace PocketPlanner
             int yeardays;
             int referenceyear = 1992;
 
-            double L = 230.3;
-            double P = 279.91;
-            double N = 117.78;
-            double pdash = 279.8;
-            double O = 282.8;
+            double s = 230.3;
+            double h = 279.91;
+            double p = 117.78;
+            double N = 279.8;
+            double pdash = 282.8;
             double F1 = 13.176396;
             double F2 = 0.985647;
             double F3 = 0.111404;
@@ -523,11 +523,11 @@ namespace PocketPlanner
 					else
 						yeardays = 365;
 
-					L = poseidon.within360(F1 * yeardays + L);
-					P = poseidon.within360(F2 * yeardays + P);
-					N = poseidon.within360(F3 * yeardays + N);
-					pdash = poseidon.within360(F4 * yeardays + pdash);
-					O = poseidon.within360(F5 * yeardays + O);
+					s = poseidon.within360(F1 * yeardays + s);
+					h = poseidon.within360(F2 * yeardays + h);
+					p = poseidon.within360(F3 * yeardays + p);
+					N = poseidon.within360(F4 * yeardays + N);
+					pdash = poseidon.within360(F5 * yeardays + pdash);
 
 					referenceyear++;
 				} while (referenceyear < y);
@@ -542,21 +542,21 @@ namespace PocketPlanner
 					else
 						yeardays = 365;
 
-					L = poseidon.within360(L - F1 * yeardays);
-					P = poseidon.within360(P - F2 * yeardays);
-					N = poseidon.within360(N - F3 * yeardays);
-					pdash = poseidon.within360(pdash - F4 * yeardays);
-					O = poseidon.within360(O - F5 * yeardays);
+					s = poseidon.within360(s - F1 * yeardays);
+					h = poseidon.within360(h - F2 * yeardays);
+					p = poseidon.within360(p - F3 * yeardays);
+					N = poseidon.within360(N - F4 * yeardays);
+					pdash = poseidon.within360(pdash - F5 * yeardays);
 					referenceyear--;
 				} while (referenceyear > y - 1);
 			}
 
 			// Now compute the astronomical arguments for the current day.
-			F1 = L + (d - 1) * 13.176396;
-			F2 = P + (d - 1) * 0.985647;
-			F3 = N + (d - 1) * 0.111404;
-			F4 = pdash + (d - 1) * -0.052954;
-			F5 = O + (d - 1) * 4.7e-5;
+			F1 = s + (d - 1) * 13.176396;
+			F2 = h + (d - 1) * 0.985647;
+			F3 = p + (d - 1) * 0.111404;
+			F4 = N + (d - 1) * -0.052954;
+			F5 = pdash + (d - 1) * 4.7e-5;
 
 			// Ensure that all values are within range 0-360 degrees.
 			F1 = poseidon.within360(F1);
