@@ -1116,9 +1116,6 @@ namespace PocketPlanner
 	//----------------------------------------------------------
 	public void RadianFromxy(double x, double y, ref double angle)
 	{
-  
-		double pi = 3.141592653589793;
-		
 		// Quadrants are measured clockwise from the positive y axis, so x acts as the sine side
 		// and y as the cosine side. Callers pass (Y1, X1) in that order. The result is in radians,
 		// within 0 to 2pi.
@@ -1127,19 +1124,19 @@ namespace PocketPlanner
 				angle = Math.Atan(x / y);
 			} else if (y < 0) {
 				// pi/2 < angle < pi
-				angle = Math.Atan(Math.Abs(y / x)) + pi / 2;
+				angle = Math.Atan(Math.Abs(y / x)) + Math.PI / 2;
 			} else if (y == 0) {
-				angle = pi / 2;	// 90 degrees
+				angle = Math.PI / 2;	// 90 degrees
 			}
 		} else if (x < 0) {
 			if (y > 0) {
 				// pi < angle < 3pi/2
-				angle = Math.Atan(Math.Abs(y / x)) + (3 * pi / 2);
+				angle = Math.Atan(Math.Abs(y / x)) + (3 * Math.PI / 2);
 			} else if (y < 0) {
 				// 3pi/2 < angle < 2pi
-				angle = Math.Atan(Math.Abs(x / y)) + pi;
+				angle = Math.Atan(Math.Abs(x / y)) + Math.PI;
 			} else if (y == 0) {
-				angle = (3 * pi / 2);	// 270 degrees
+				angle = (3 * Math.PI / 2);	// 270 degrees
 			}
 		} else if (x == 0) {
 			// When both x and y are zero, no branch assigns, so angle keeps whatever value the
@@ -1147,7 +1144,7 @@ namespace PocketPlanner
 			if (y > 0) {
 			angle = 0;	// zero or 360 degrees
 			} else if (y < 0) {
-				angle = pi;	// 180 degrees
+				angle = Math.PI;	// 180 degrees
 			}
 		}
 	}
