@@ -46,9 +46,9 @@ namespace PocketPlanner
 			double latitude=0;
 			double longitude=0;
 
-			bool blnnogps = true;
-			double latnorth=0;
-			double lonwest=0;
+			bool fixvalid = true;
+			double speed=0;
+			double course=0;
 			try
 			{
 				// Runs until no second '$' is left; the last, possibly incomplete sentence stays
@@ -80,7 +80,7 @@ namespace PocketPlanner
 						{
 							// Only sentences containing "RMC" are passed to the decoder; the
 							// decoded values are local and discarded when the tick ends.
-							decoder.rmcdecode(st,ref latitude, ref longitude,ref blnnogps,ref latnorth,ref lonwest);
+							decoder.rmcdecode(st,ref latitude, ref longitude,ref fixvalid,ref speed,ref course);
 							
 			
 						}
