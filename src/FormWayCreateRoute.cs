@@ -386,12 +386,11 @@ namespace PocketPlanner
                 this.NoOfLegs--;
             }
             this.NoOfRoutePoints--;
-            ListBox box = this.listBox2;
             // After the decrement, NoOfRoutePoints equals the index of the last list entry. With 3
             // points it becomes 2, which selects the third item for removal.
-            box.SelectedIndex = this.NoOfRoutePoints;
+            this.listBox2.SelectedIndex = this.NoOfRoutePoints;
             // Removed by position, since a route may list the same waypoint more than once.
-            box.Items.RemoveAt(this.NoOfRoutePoints);
+            this.listBox2.Items.RemoveAt(this.NoOfRoutePoints);
         }
 
         /// <summary>
@@ -424,16 +423,7 @@ namespace PocketPlanner
 
             // The entry reads "GPS <lat>,<lon> at <speed>kn."; only the list text carries the
             // speed, while the leg stores only coordinates.
-            string routePointText = string.Concat(new string[]
-            {
-                "GPS ",
-                lat,
-                ",",
-                lon,
-                " at ",
-                speed,
-                "kn."
-            });
+            string routePointText = "GPS " + lat + "," + lon + " at " + speed + "kn.";
             this.listBox2.Items.Add(routePointText);
         }
     }
