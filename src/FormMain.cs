@@ -183,10 +183,10 @@ namespace PocketPlanner
 				double t = (idx - 480) / 60.0;
 				// The returned a is minus the phase of each constituent group.
 				results[1, idx] = port.z0 + port.monthz[day.Month - 1]
-					+ m2f * port.m2hm * Math.Cos(neptune.degtorads(28.9841042 * t - m2a - port.m2g))
-					+ s2f * port.s2hm * Math.Cos(neptune.degtorads(30.0 * t - s2a - port.s2g))
-					+ k1f * port.k1hm * Math.Cos(neptune.degtorads(15.0410686 * t - k1a - port.k1g))
-					+ o1f * port.o1hm * Math.Cos(neptune.degtorads(13.9430356 * t - o1a - port.o1g));
+					+ m2f * port.m2hm * Math.Cos(neptune.degtorads(constituents[(int)cname.M2].speed * t - m2a - port.m2g))
+					+ s2f * port.s2hm * Math.Cos(neptune.degtorads(constituents[(int)cname.S2].speed * t - s2a - port.s2g))
+					+ k1f * port.k1hm * Math.Cos(neptune.degtorads(constituents[(int)cname.K1].speed * t - k1a - port.k1g))
+					+ o1f * port.o1hm * Math.Cos(neptune.degtorads(constituents[(int)cname.O1].speed * t - o1a - port.o1g));
 			}
 		}
 
