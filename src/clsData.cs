@@ -19,17 +19,17 @@ namespace PocketPlanner
 		/// trailing partial record ignored. Example: a 129-byte file holds 3 records. way must have
 		/// room for that many entries.
 		/// </summary>
-		public void ReadDataFile_way(ref wayStructure[] way, ref int wayCount, string ChartFile)
+		public void ReadDataFile_way(ref wayStructure[] way, ref int wayCount, string WayFile)
 		{
 			int charCount = 35;
 			char[] wayname = new char[charCount];
 
-			FileInfo fi = new FileInfo(ChartFile);
+			FileInfo fi = new FileInfo(WayFile);
 
 			wayCount = (int)(fi.Length / 43);
 			// ASCII decoding makes each ReadChar consume exactly one byte, which keeps the
 			// 35-character name aligned within the record.
-			BinaryReader br = new BinaryReader(File.Open(ChartFile, FileMode.Open), System.Text.Encoding.ASCII);
+			BinaryReader br = new BinaryReader(File.Open(WayFile, FileMode.Open), System.Text.Encoding.ASCII);
 
 			for (int idx = 0; idx < wayCount; idx++)
 			{
@@ -280,16 +280,16 @@ namespace PocketPlanner
 		/// of floats for each of the 69 constituents in cname order. port.constituent must hold
 		/// 69 entries. If the file is missing, port is left unchanged.
 		/// </summary>
-		public void ReadDataFile_lnt(ref FullHarmonics port, string ChartFile)
+		public void ReadDataFile_lnt(ref FullHarmonics port, string PortFile)
 		{
 			int charCount = 35;
 			char[] temparray = new char[charCount];
 
-			if(!File.Exists(ChartFile))
+			if(!File.Exists(PortFile))
 			{
 				return;
 			}
-			BinaryReader br = new BinaryReader(File.Open(ChartFile, FileMode.Open, FileAccess.Read), System.Text.Encoding.ASCII);
+			BinaryReader br = new BinaryReader(File.Open(PortFile, FileMode.Open, FileAccess.Read), System.Text.Encoding.ASCII);
 			for(int cdx = 0; cdx < charCount; cdx++)
 			{
 				temparray[cdx] = br.ReadChar();
