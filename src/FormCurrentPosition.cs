@@ -400,7 +400,7 @@ namespace PocketPlanner
 			FileInfo[] fInfo = dInfo.GetFiles("*.way");
 			foreach(FileInfo fiterator in fInfo)
 				{
-					comboBox1.Items.Add(fiterator.Name.ToString());
+					comboBox1.Items.Add(fiterator.Name);
 				}
 				// Entries are only loaded when waypointFile is set. A null value also passes this
 				// test and is appended to ChartPath.

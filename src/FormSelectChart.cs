@@ -136,7 +136,7 @@ namespace PocketPlanner
                     treNode1.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/Demonstration"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/Demonstration");
             if (dirChtPath.Exists == true && ulcharts.Demonstration==true)
             {
                 TreeNode treNode2 = treeChartSelect.Nodes.Add("Demonstration");
@@ -166,7 +166,7 @@ namespace PocketPlanner
                     treNode4.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/FranceAndNetherlands"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/FranceAndNetherlands");
             if (dirChtPath.Exists == true && ulcharts.FranceAndNetherlands==true)
             {
                 TreeNode treNode5 = treeChartSelect.Nodes.Add("FranceAndNetherlands");
@@ -206,7 +206,7 @@ namespace PocketPlanner
                     treNode8.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/NorthDevonAndBristol"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/NorthDevonAndBristol");
             if (dirChtPath.Exists == true && ulcharts.NorthDevonAndBristol==true)
             {
                 TreeNode treNode9 = treeChartSelect.Nodes.Add("NorthDevonAndBristol");
@@ -226,7 +226,7 @@ namespace PocketPlanner
                     treNode10.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/PentlandFirthToMontrose"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/PentlandFirthToMontrose");
             if (dirChtPath.Exists == true && ulcharts.PentlandFirthToMontrose==true)
             {
                 TreeNode treNode11 = treeChartSelect.Nodes.Add("PentlandFirthToMontrose");
@@ -236,7 +236,7 @@ namespace PocketPlanner
                     treNode11.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/SmallChartsSolent"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/SmallChartsSolent");
             if (dirChtPath.Exists == true && ulcharts.SmallChartsSolent==true)
             {
                 TreeNode treNode12 = treeChartSelect.Nodes.Add("SmallChartsSolent");
@@ -256,7 +256,7 @@ namespace PocketPlanner
                     treNode13.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/SouthCoastWest"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/SouthCoastWest");
             if (dirChtPath.Exists == true && ulcharts.SouthCoastWest==true)
             {
                 TreeNode treNode14 = treeChartSelect.Nodes.Add("SouthCoastWest");
@@ -266,7 +266,7 @@ namespace PocketPlanner
                     treNode14.Nodes.Add(fi.Name);
                 }
             }
-            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/WestScotlandAndNorthIreland"); ;
+            dirChtPath = new System.IO.DirectoryInfo(@"Program Files/PocketPlanner/Charts/WestScotlandAndNorthIreland");
             if (dirChtPath.Exists == true && ulcharts.WestScotlandAndNorthIreland==true)
             {
                 TreeNode treNode15 = treeChartSelect.Nodes.Add("WestScotlandAndNorthIreland");
