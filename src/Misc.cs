@@ -151,8 +151,7 @@ using System;
 		public double lon;
 		public int timezone;
 		/// <summary>
-		/// Per the existing note, an hh.mm value, so 1.30 reads as one hour thirty minutes rather
-		/// than 1.3 hours.
+		/// An hh.mm value, so 1.30 reads as one hour thirty minutes rather than 1.3 hours.
 		/// </summary>
 		public double offset; // time zone offset in hh.mm covers DLT GMT BDST in n minutes
 		// arrays
