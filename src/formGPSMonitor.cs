@@ -144,7 +144,7 @@ namespace PocketPlanner
 			}
 		
 		}
-		private void serialPort1_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
+		private void gpsPort_DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
 		{
 			
 
@@ -221,7 +221,7 @@ namespace PocketPlanner
 			this.DialogResult = DialogResult.Yes;
 		}
 
-		private void menuItem1_Click(object sender, System.EventArgs e)
+		private void mnuCancel_Click(object sender, System.EventArgs e)
 		{
 			this.DialogResult = DialogResult.Cancel;
 		}
@@ -303,12 +303,12 @@ namespace PocketPlanner
             // mnuCancel
             // 
             this.mnuCancel.Text = "|Cancel";
-            this.mnuCancel.Click += new System.EventHandler(this.menuItem1_Click);
+            this.mnuCancel.Click += new System.EventHandler(this.mnuCancel_Click);
             // 
             // gpsPort
             // 
             this.gpsPort.BaudRate = 4800;
-            this.gpsPort.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(this.serialPort1_DataReceived);
+            this.gpsPort.DataReceived += new System.IO.Ports.SerialDataReceivedEventHandler(this.gpsPort_DataReceived);
             // 
             // timer1
             // 
